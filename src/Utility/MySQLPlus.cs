@@ -54,10 +54,7 @@ namespace Ralrotix.Utility
         {
             connection.Open();
             MySqlCommand command = new MySqlCommand(strSql.ToString(), connection);
-            if (parameters != null)
-            {
-                command.Parameters.AddRange(parameters);
-            }
+            command.Parameters.AddRange(parameters);
             return command;
         }
     }
