@@ -44,10 +44,10 @@ namespace Ralrotix.System.Repositories
         }
 
 
-        internal bool Delete(params int[] AdvertiseID)
+        internal bool Delete(params int[] ContactIDs)
         {
             StringBuilder strsql = new StringBuilder("(");
-            foreach (int id in AdvertiseID)
+            foreach (int id in ContactIDs)
             {
                 strsql.AppendFormat("{0},", id.ToString());
             }

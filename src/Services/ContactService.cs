@@ -23,9 +23,9 @@ namespace Ralrotix.System.Services
         }
 
 
-        public bool Delete(params int[] AdvertiseID)
+        public bool Delete(params int[] ContactIDs)
         {
-            return _repository.Delete(AdvertiseID);
+            return _repository.Delete(ContactIDs);
         }
 
         public bool Update(ContactEntity entity)
