@@ -46,19 +46,19 @@ namespace Ralrotix.System.Repositories
 
         internal bool Delete(params int[] ContactIDs)
         {
-            StringBuilder strsql = new StringBuilder("(");
+            StringBuilder strIDs = new StringBuilder("(");
             foreach (int id in ContactIDs)
             {
-                strsql.AppendFormat("{0},", id.ToString());
+                strIDs.AppendFormat("{0},", id.ToString());
             }
-            if (strsql.Length > 1)
+            if (strIDs.Length > 1)
             {
-                strsql.Length -= 1;
+                strIDs.Length -= 1;
             }
-            strsql.Append(")");
+            strIDs.Append(")");
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" DELETE FROM contact_contact");
-            strSql.AppendFormat(" WHERE ContactID IN {0}", strsql.ToString());
+            strSql.AppendFormat(" WHERE ContactID IN {0}", strIDs.ToString());
             return MySQLPlus.ExecuteNonQuery(strSql) > 0;
 
         }
