@@ -49,7 +49,7 @@ namespace Ralrotix.System.Repositories
             StringBuilder strIDs = new StringBuilder("(");
             foreach (int id in ContactIDs)
             {
-                strIDs.AppendFormat("{0},", id.ToString());
+                strIDs.AppendFormat("{0},", id);
             }
             if (strIDs.Length > 1)
             {
@@ -58,7 +58,7 @@ namespace Ralrotix.System.Repositories
             strIDs.Append(")");
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" DELETE FROM contact_contact");
-            strSql.AppendFormat(" WHERE ContactID IN {0}", strIDs.ToString());
+            strSql.AppendFormat(" WHERE ContactID IN {0}", strIDs);
             return MySQLPlus.ExecuteNonQuery(strSql) > 0;
 
         }
