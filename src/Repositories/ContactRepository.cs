@@ -169,7 +169,7 @@ namespace Ralrotix.System.Repositories
             return list;
         }
 
-        internal IList<ContactEntity> GetList(int Top, string strWhere, string filedOrder)
+        internal IList<ContactEntity> GetList(int Top, string strWhere, string fieldOrder)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" SELECT ");
@@ -180,9 +180,9 @@ namespace Ralrotix.System.Repositories
             {
                 strSql.Append(" WHERE " + strWhere);
             }
-            if (!string.IsNullOrEmpty(filedOrder))
+            if (!string.IsNullOrEmpty(fieldOrder))
             {
-                strSql.Append(" ORDER BY " + filedOrder);
+                strSql.Append(" ORDER BY " + fieldOrder);
             }
             if (Top > 0)
             {
@@ -210,7 +210,7 @@ namespace Ralrotix.System.Repositories
             return list;
         }
 
-        internal IList<ContactEntity> GetList(string strWhere, string filedOrder, int PageIndex, int PageSize)
+        internal IList<ContactEntity> GetList(string strWhere, string fieldOrder, int PageIndex, int PageSize)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" SELECT ");
@@ -221,9 +221,9 @@ namespace Ralrotix.System.Repositories
             {
                 strSql.Append(" WHERE " + strWhere);
             }
-            if (!string.IsNullOrEmpty(filedOrder))
+            if (!string.IsNullOrEmpty(fieldOrder))
             {
-                strSql.Append(" ORDER BY " + filedOrder);
+                strSql.Append(" ORDER BY " + fieldOrder);
             }
             else
             {

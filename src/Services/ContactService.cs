@@ -74,37 +74,37 @@ namespace Ralrotix.System.Services
             return _repository.GetList(strWhere);
         }
 
-        public IList<ContactEntity> GetList(int Top, string strWhere, string filedOrder)
+        public IList<ContactEntity> GetList(int Top, string strWhere, string fieldOrder)
         {
             try
             {
                 Ralrotix.Utility.Text.SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
-                Ralrotix.Utility.Text.SecUtility.CheckParameter(ref filedOrder, false, false, false, false, 255, "filedOrder");
+                Ralrotix.Utility.Text.SecUtility.CheckParameter(ref fieldOrder, false, false, false, false, 255, "fieldOrder");
             }
             catch
             {
                 return new List<ContactEntity>();
             }
-            return _repository.GetList(Top, strWhere, filedOrder);
+            return _repository.GetList(Top, strWhere, fieldOrder);
         }
 
-        public IList<ContactEntity> GetList(string filedOrder, int PageIndex, int PageSize)
+        public IList<ContactEntity> GetList(string fieldOrder, int PageIndex, int PageSize)
         {
-            return this.GetList(string.Empty, filedOrder, PageIndex, PageSize);
+            return this.GetList(string.Empty, fieldOrder, PageIndex, PageSize);
         }
 
-        public IList<ContactEntity> GetList(string strWhere, string filedOrder, int PageIndex, int PageSize)
+        public IList<ContactEntity> GetList(string strWhere, string fieldOrder, int PageIndex, int PageSize)
         {
             try
             {
                 Ralrotix.Utility.Text.SecUtility.CheckParameter(ref strWhere, false, false, false, true, 255, "strWhere");
-                Ralrotix.Utility.Text.SecUtility.CheckParameter(ref filedOrder, false, false, false, false, 255, "filedOrder");
+                Ralrotix.Utility.Text.SecUtility.CheckParameter(ref fieldOrder, false, false, false, false, 255, "fieldOrder");
             }
             catch
             {
                 return new List<ContactEntity>();
             }
-            return _repository.GetList(strWhere, filedOrder, PageIndex, PageSize);
+            return _repository.GetList(strWhere, fieldOrder, PageIndex, PageSize);
         }
     }
 }
